@@ -35,7 +35,6 @@ namespace UnityEngine
         internal static void Cargar(string nombre)
         {
             foreach (GameObject o in escena.ToArray()) Destruir(o);
-            escena.Clear();
             anteriores.Clear();
             salir = terminado = false;
             escenas[nombre]();
