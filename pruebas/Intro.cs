@@ -1,49 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-// The intro scene as the start builds it, driven by the start's typed commands, in a new folder.
-public class Intro
+// Jobs 1 to 3: the first launch, the start menu and the options.
+public class Intro : Escena
 {
-    List<string> salida = new List<string>();
-
-    public Intro()
-    {
-        Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
-        Motor.salida = salida.Add;
-        Inicio.Registrar();
-    }
-
-    void Arrancar()
-    {
-        Motor.Cargar("intro");
-        Inicio.Orden("frames 1");
-    }
-
-    bool Dibujado(string texto) { return Motor.dibujos.Any(d => d.texto == texto); }
-
-    // A click at a fraction of the width of the drawn item, the frame that takes it and the next.
-    void Pulsar(Dibujo d, float fraccion = 0.5f)
-    {
-        Inicio.Orden(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", d.rect.x + d.rect.width * fraccion, d.rect.y + d.rect.height / 2));
-        Inicio.Orden("frames 2");
-    }
-
-    void Pulsar(string texto) { Pulsar(Motor.dibujos.Last(d => d.texto == texto)); }
-
     Dibujo Deslizador(int n) { return Motor.dibujos.Where(d => d.tipo == "slider").ElementAt(n); }
-
-    string Cfg(string id)
-    {
-        dbAccess db = GameObject.Find("BBDD_Prefrabs").GetComponent<dbAccess>();
-        return ((string[])db.SingleSelectWhere("cfg", "valorcfg", "idcfg='" + id + "'", "", "")[0])[0];
-    }
 
     [Fact]
     public void PrimerArranqueMuestraOpcionesAntesDelMenu()
@@ -66,7 +29,7 @@ public class Intro
         Arrancar();
         Pulsar("Aceptar");
         Pulsar("2 jugadores");
-        Assert.Equal("scene campojuego", salida.Last());
+        Assert.Contains("scene campojuego", salida);
         Assert.Equal("2", Cfg("numPlayers"));
         Assert.Contains("android muestraPubli", salida);
 
@@ -75,7 +38,7 @@ public class Intro
         Assert.Equal("1", Cfg("numPlayers"));
 
         Arrancar();
-        dbAccess db = GameObject.Find("BBDD_Prefrabs").GetComponent<dbAccess>();
+        dbAccess db = Bd();
         Pulsar("Salir");
         Assert.Equal("quit", salida.Last());
         Assert.True(Motor.terminado);

@@ -603,6 +603,9 @@ public class controljugador : MonoBehaviour {
 					}
 				}
 			}
+
+			// Back to a trigger once the cast is done, so that a shot into GolAzul scores.
+			golAzul.collider.isTrigger = true;
 		}
 
 		//Si solo quito la animación del tiro cuando se ha restaurado, lo muevo hacia atrás y lo paro

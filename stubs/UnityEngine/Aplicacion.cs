@@ -31,7 +31,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public void Play() { Motor.salida("play " + (clip == null ? "" : clip.name)); }
-        public void Stop() { }
+        public void Stop() { Motor.salida("stop " + (clip == null ? "" : clip.name)); }
     }
 
     public static class AudioListener
@@ -51,7 +51,12 @@ namespace UnityEngine
             }
         }
 
-        public Ray ScreenPointToRay(Vector3 position) { throw new System.NotImplementedException(); }
+        // The camera looks straight down on the table from 20 units up, 20 pixels a unit, with the
+        // screen's centre over the origin, screen right along -x and screen up along -z.
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            return new Ray { origen = new Vector3((Screen.width / 2 - position.x) / 20, 20, (Screen.height / 2 - position.y) / 20), direccion = new Vector3(0, -1, 0) };
+        }
     }
 
     public class AndroidJavaObject : System.IDisposable

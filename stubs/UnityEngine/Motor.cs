@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop (the engine is not rebuilt here): loads a scene that the start
-// builds in code, sends the scripts their messages each frame and keeps what the GUI draws.
+// builds in code, sends the scripts their messages each frame, runs one physics step and keeps what
+// the GUI draws.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -53,11 +54,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour m in Scripts())
                 if (iniciados.Add(m)) Llamar(m, "Start", null);
-            foreach (string mensaje in new[] { "FixedUpdate", "Update" })
-                foreach (MonoBehaviour m in Scripts()) Llamar(m, mensaje, null);
+            foreach (MonoBehaviour m in Scripts()) Llamar(m, "FixedUpdate", null);
+            Physics.Paso();
+            foreach (MonoBehaviour m in Scripts()) Llamar(m, "Update", null);
             dibujos.Clear();
             foreach (MonoBehaviour m in Scripts()) Llamar(m, "OnGUI", null);
             click = null;
+            Input.toques.Clear();
             List<string> ahora = dibujos.Select(d => d.ToString()).ToList();
             if (!ahora.SequenceEqual(anteriores))
             {
