@@ -129,6 +129,7 @@ namespace UnityEngine
             rb.velocity = rb.velocity + rb.fuerzas * Time.deltaTime;
             rb.fuerzas = Vector3.zero;
             Collider propio = rb.collider;
+            Collider[] otros = Colliders(~0).Where(c => c != propio).ToArray();
             List<Collider> toques = new List<Collider>(), entradas = new List<Collider>();
             int pasos = Math.Max(1, (int)Math.Ceiling(Math.Sqrt(rb.velocity.sqrMagnitude) * Time.deltaTime / 0.25));
             for (int i = 0; i < pasos; i++)
@@ -137,7 +138,7 @@ namespace UnityEngine
                     Vector3 desde = rb.transform.position, hasta = desde;
                     hasta[eje] += rb.velocity[eje] * Time.deltaTime / pasos;
                     if (hasta[eje] == desde[eje]) continue;
-                    List<Collider> nuevos = Colliders(~0).Where(c => c != propio && Solapa(hasta, propio, c) && !Solapa(desde, propio, c)).ToList();
+                    List<Collider> nuevos = otros.Where(c => Solapa(hasta, propio, c) && !Solapa(desde, propio, c)).ToList();
                     if (nuevos.Any(c => !c.isTrigger))
                     {
                         Vector3 v = rb.velocity;

@@ -20,10 +20,14 @@ namespace UnityEngine
         {
             GameObject copia = ((GameObject)original).Clonar(null);
             copia.name += "(Clone)";
-            foreach (GameObject o in Motor.escena.ToArray())
-                if (o == copia || o.transform.EsHijoDe(copia.transform))
-                    foreach (Component c in o.componentes.ToArray()) Motor.Llamar(c, "Awake", null);
+            Despertar(copia);
             return copia;
+        }
+
+        static void Despertar(GameObject o)
+        {
+            foreach (Component c in o.componentes.ToArray()) Motor.Llamar(c, "Awake", null);
+            foreach (Transform hijo in o.transform) Despertar(hijo.gameObject);
         }
 
         static bool Nulo(Object o) { return (object)o == null || o.destruido; }
@@ -159,8 +163,6 @@ namespace UnityEngine
             hijos = new List<Transform>();
             Colgar(p);
         }
-
-        internal bool EsHijoDe(Transform t) { return padre != null && (padre == t || padre.EsHijoDe(t)); }
 
         public IEnumerator GetEnumerator() { return hijos.ToArray().GetEnumerator(); }
 
