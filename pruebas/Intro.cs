@@ -24,6 +24,15 @@ public class Intro : Escena
     }
 
     [Fact]
+    public void ConfirmarSinMenuIntroCierraOpciones()
+    {
+        Arrancar();
+        GameObject.Find("MenuIntro").name = "Opciones";
+        Pulsar("Aceptar");
+        Assert.False(Dibujado("Idioma"));
+    }
+
+    [Fact]
     public void MenuGuardaJugadoresYSale()
     {
         Arrancar();

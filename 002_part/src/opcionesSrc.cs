@@ -167,9 +167,10 @@ public class opcionesSrc : MonoBehaviour {
 				if (GUI.Button(rbtConfirmar,valorBoton)){
 					mostrarGUI=false;
 					mainBBDD.mostrarOpcionesPrimerArranque=false;
-					// GameObject.Find returns null when no MenuIntro object exists, and the
-					// GetComponent call on that null would throw before the null check below.
-					MenuIntro m=GameObject.Find("MenuIntro").GetComponent<MenuIntro>();
+					// GameObject.Find returns null when no MenuIntro object exists; then m stays null
+					// and only the options screen closes.
+					GameObject goMenu=GameObject.Find("MenuIntro");
+					MenuIntro m=(goMenu!=null) ? goMenu.GetComponent<MenuIntro>() : null;
 					if (m!=null){
 						m.mostrar=true;
 						m.cargaValoresOpciones();
