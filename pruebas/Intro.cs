@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 3: the first launch, the start menu and the options.
+// The intro scene: the first launch, the start menu and the options.
 public class Intro : Escena
 {
     Dibujo Deslizador(int n) { return Motor.dibujos.Where(d => d.tipo == "slider").ElementAt(n); }

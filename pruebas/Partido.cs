@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 to 11: the match in campojuego. The seed decides the kick-off spot: 1 the blue one, 2 the red.
+// The match in campojuego. The seed decides the kick-off spot: 1 the blue one, 2 the red.
 public class Partido : Escena
 {
     GameObject bola;
