@@ -68,7 +68,7 @@ public class colisionbola : MonoBehaviour {
 	public AudioClip boing;
 
 	public virtual void Start() {
-		control = (GameObject)GameObject.Find("control_prefrab");
+		control = GameObject.Find("control_prefrab");
 		scriptcontrol = (controljugador)control.GetComponent("controljugador");
 		scriptControlEclipse = GameObject.Find("Main Camera").GetComponent("controlEclipse");
 		maindb = GameObject.Find("BBDD_Prefrabs").GetComponent("dbAccess");
@@ -79,9 +79,9 @@ public class colisionbola : MonoBehaviour {
 		maindb.SendMessage("getNumPlayers", n);
 		numPlayers = int.Parse(n[0]);
 		IA_activa = false;
-		flecha = (GameObject)GameObject.Find("flecha_prefrab");
-		golRojo = (GameObject)GameObject.Find("GolRojo");
-		ball = (GameObject)GameObject.Find("ball_prefrab");
+		flecha = GameObject.Find("flecha_prefrab");
+		golRojo = GameObject.Find("GolRojo");
+		ball = GameObject.Find("ball_prefrab");
 	}
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider otCollider) {
@@ -103,7 +103,7 @@ public class colisionbola : MonoBehaviour {
 			// Any bounce off something other than the field cancels the force currently applied by
 			// controljugador.
 			scriptcontrol.fuerza = false;
-			if ((((UnityEngine.Object)collision.transform.parent) != null) && collision.transform.parent.transform.name == "pivotejug_R_prefrab" ) {
+			if (collision.transform.parent != null && collision.transform.parent.transform.name == "pivotejug_R_prefrab" ) {
 				int aleatorioVel = UnityEngine.Random.Range(1, 100);
 				// The roll is from 1 to 99, so a hit on this rod stops the ball 69 times out of
 				// 99.

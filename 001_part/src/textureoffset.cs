@@ -14,18 +14,18 @@ public class textureoffset : MonoBehaviour {
         // Offset grows with elapsed game time, not per frame, so the scroll speed is independent
         // of frame rate; e.g. at 0.5 and 4 seconds the offset is 2.
         var offset = Time.time * scrollSpeed;
-        renderer.material.SetTextureOffset("_MainTex", new Vector2(-offset, (float)0));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(-offset, 0f));
         if (target != null) {
             // Parenting first makes the marker follow the target after this frame.
             flecha.transform.parent = target.transform;
             flecha.gameObject.renderer.enabled = true;
             flecha.transform.position = target.transform.position;
             flecha.transform.LookAt(target.transform);
-            flecha.transform.Rotate((float)0, (float)0, (float)180);
+            flecha.transform.Rotate(0f, 0f, 180f);
             // Y is set in world space after rotating, fixing the marker at height 1 whatever the
             // target's height.
             var position = flecha.transform.position;
-            position.y = ((float)1);
+            position.y = 1f;
             flecha.transform.position = position;
             target = null;
         }
