@@ -126,8 +126,7 @@ public class controljugador : MonoBehaviour {
 		//init players
 		if(numPlayers == 1) {
 
-			GameObject controlPR = null;
-			controlPR = GameObject.Find("ControlPR");
+			GameObject controlPR = GameObject.Find("ControlPR");
 			// In single-player mode the red touch controls are switched off and the red keeper is
 			// driven by the ball prediction below.
 			controlPR.SetActiveRecursively(false);
@@ -222,16 +221,13 @@ public class controljugador : MonoBehaviour {
 				count = Input.touchCount;
 			
 				//Chequeo cada toque
-				for(int i = 0;i < count && noTengoPivote != false; i++) {
+				for(int i = 0;i < count && noTengoPivote; i++) {
 
 					//Guardo el ultimo toque en la variable touch
 					touch = Input.GetTouch(i);
 
 					//Si el judador toca en pantalla
 					if (touch.phase == TouchPhase.Began) {
-
-						//Guardo el ultimo toque en la variable touch
-						touch = Input.GetTouch(i);
 
 						//Cogemos de la camara el rayo generado por el toque
 						cameraRay = Camera.main.ScreenPointToRay (touch.position);
@@ -298,10 +294,10 @@ public class controljugador : MonoBehaviour {
 						float paddingPort = 7/alturaPort;
 						float posicionPort = 4.5f - paddingPort;
 
-						if((posicionPort<-4.5f))
+						if(posicionPort<-4.5f)
 							posicionPort = -4.5f;
 
-						if((posicionPort>4.5f))
+						if(posicionPort>4.5f)
 							posicionPort = 4.5f;
 
 						//Recolocamos el porteron según la mano de quien lo toque
@@ -337,10 +333,10 @@ public class controljugador : MonoBehaviour {
 						float paddingPort = 7/alturaPort;
 						float posicionPort = 4.5f - paddingPort;
 
-						if((posicionPort<-4.5f))
+						if(posicionPort<-4.5f)
 							posicionPort = -4.5f;
 
-						if((posicionPort>4.5f))
+						if(posicionPort>4.5f)
 							posicionPort = 4.5f;
 
 						//Recolocamos el porteron según la mano de quien lo toque
@@ -386,12 +382,7 @@ public class controljugador : MonoBehaviour {
 
 					if(object.Equals(fingerPlayer, touch.fingerId) && (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)) {
 
-						float x = Vector2.Angle(posicionOrig, touch.position);
-
 						distancia = (int)Vector2.Distance(touch.position, posicionOrig);
-
-						Vector2 point = touch.position;
-						point.y = Screen.height-point.y;
 
 						dy = (int)(touch.position.y - posicionOrig.y);
 						dx = (int)(touch.position.x - posicionOrig.x);
@@ -429,16 +420,14 @@ public class controljugador : MonoBehaviour {
 							flecha.transform.localScale = scale3;
 
 							if(distancia/10>5) {
-								float val3 = 5f;
 								Vector3 scale4 = flecha.transform.localScale;
-								scale4.x = val3;
+								scale4.x = 5f;
 								flecha.transform.localScale = scale4;
 							}
 
 							if(distancia/10<1) {
-								float val4 = 1f;
 								Vector3 scale5 = flecha.transform.localScale;
-								scale5.x = val4;
+								scale5.x = 1f;
 								flecha.transform.localScale = scale5;
 							}
 						}
@@ -446,7 +435,7 @@ public class controljugador : MonoBehaviour {
 						// The backswing tilt is capped at 45 degrees, so at most -45 goes into z.
 						if(distancia>45) distancia=45;
 
-						int valRotPivote = 0-distancia;
+						int valRotPivote = -distancia;
 
 						//Actualizamos el valor del pivote en Z
 						Vector3 q = pivote.transform.localEulerAngles;
@@ -456,11 +445,10 @@ public class controljugador : MonoBehaviour {
 						//Chequeo de colisiones
 						int layermask2 = 1 << 8;	//MainChar
 
-						Collider[] hitColliders = null;
 						// A layer-8 collider within radius 2 of the pivot counts as reaching the
 						// ball. The ball is then parented to the "toque" child and the arrow is
 						// placed there.
-						hitColliders = Physics.OverlapSphere(pivote.transform.position, 2, layermask2);
+						Collider[] hitColliders = Physics.OverlapSphere(pivote.transform.position, 2, layermask2);
 
 						if(hitColliders.Length > 0) {
 
@@ -479,9 +467,8 @@ public class controljugador : MonoBehaviour {
 									flecha.gameObject.renderer.enabled = true;
 									flecha.transform.position = getChild.transform.position;
 
-									float val = 1f;
 									Vector3 pos = flecha.transform.position;
-									pos.y = val;
+									pos.y = 1f;
 									flecha.transform.position = pos;
 
 									// The arrow is unparented right after positioning, so it does
@@ -544,7 +531,7 @@ public class controljugador : MonoBehaviour {
 			if(Physics.SphereCast(flecha.transform.position, 1, -200*flecha.transform.right, out hitGol, 200, layermask)) {
 	
 				//Si cumplo un tiempo no paro el código
-				if(!(Time.time <= velPortero)) {
+				if(Time.time > velPortero) {
 
 					// Keeper moves are throttled to one step every 0.04 s, at 0.2 units per step,
 					// which is about 5 units per second.
@@ -567,10 +554,8 @@ public class controljugador : MonoBehaviour {
 							//Si la posición a la que voy es superior a la que tengoi que ir me paro y me quedo en el valor máximo
 							if(PorteroRojo.transform.position.z > 4.5f) {
 
-								float val = 4.5f;
-
 								Vector3 pos = PorteroRojo.transform.position;
-								pos.z = val;
+								pos.z = 4.5f;
 								PorteroRojo.transform.position = pos;
 							}
 						}
@@ -585,19 +570,15 @@ public class controljugador : MonoBehaviour {
 							//Si la posición a la que voy es superior a la que tengoi que ir me paro y me quedo en el valor máximo
 							if(PorteroRojo.transform.position.z < -4.5f) {
 
-								float val2 = -4.5f;
-
 								Vector3 pos2 = PorteroRojo.transform.position;
-								pos2.z = val2;
+								pos2.z = -4.5f;
 								PorteroRojo.transform.position = pos2;
 							}
 						}
 						else {
 
-							float val3 = hitGol.point.z;
-
 							Vector3 pos3 = PorteroRojo.transform.position;
-							pos3.z = val3;
+							pos3.z = hitGol.point.z;
 							PorteroRojo.transform.position = pos3;
 						}
 					}

@@ -15,13 +15,6 @@ namespace UnityEngine
 
         public static float Distance(Vector2 a, Vector2 b) { return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y)); }
 
-        // Degrees between the two directions, 0 to 180.
-        public static float Angle(Vector2 from, Vector2 to)
-        {
-            double largo = Math.Sqrt((from.x * from.x + from.y * from.y) * (to.x * to.x + to.y * to.y));
-            return largo == 0 ? 0 : (float)(Math.Acos(Math.Clamp((from.x * to.x + from.y * to.y) / largo, -1, 1)) * Mathf.Rad2Deg);
-        }
-
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
     }
 
