@@ -109,7 +109,7 @@ public class opcionesSrc : MonoBehaviour {
 					sliderBolasOld=sliderBolas;
 					// Truncates the stored count, so 5.9 gives 5; the slider's range means the
 					// usual values run from 3 to 9.
-					sliderBolasInt=Mathf.FloorToInt(float.Parse(""+sliderBolas));
+					sliderBolasInt=Mathf.FloorToInt(sliderBolas);
 
 			}
 
@@ -155,7 +155,7 @@ public class opcionesSrc : MonoBehaviour {
 				sliderBolasOld=sliderBolas;
 				// Only the whole number is stored and given to mainBBDD, while the slider keeps
 				// its fractional position.
-				sliderBolasInt=Mathf.FloorToInt(float.Parse(""+sliderBolas));
+				sliderBolasInt=Mathf.FloorToInt(sliderBolas);
 				mainBBDD.db.UpdateValues("cfg","valorcfg",""+sliderBolasInt,"idcfg='bolaspartido'");
 				mainBBDD.bolas=sliderBolasInt;
 			}
