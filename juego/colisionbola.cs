@@ -84,7 +84,7 @@ public class colisionbola : MonoBehaviour {
 		ball = GameObject.Find("ball_prefrab");
 	}
 
-	public virtual void OnTriggerEnter(UnityEngine.Collider otCollider) {
+	public virtual void OnTriggerEnter(Collider otCollider) {
 		if (otCollider.transform.name.StartsWith("GolAzul")) {
 			scriptControlEclipse.SendMessage("mostrarMenuPausa", "GolAzul");
 			// Destroy takes effect at the end of the frame, so the second name check still runs.
@@ -96,7 +96,7 @@ public class colisionbola : MonoBehaviour {
 		}
 	}
 	
-	public virtual void OnCollisionEnter(UnityEngine.Collision collision) {
+	public virtual void OnCollisionEnter(Collision collision) {
 		if (collision.transform.name != "Campo") {
 			Camera.main.audio.clip = rebote;
 			Camera.main.audio.Play();
@@ -158,7 +158,7 @@ public class colisionbola : MonoBehaviour {
 						activarTirarFinal = false;
 						// This gives 0 (pass) or 1 (shoot).
 						aleatoriopasar = UnityEngine.Random.Range(0,2);
-						nextScale=  UnityEngine.Time.time + 0.2f;
+						nextScale=  Time.time + 0.2f;
 						nextAPuerta=0;
 						// A rod whose x position is past 7 always shoots rather than passes.
 						if(objetoIA.transform.parent.transform.position.x > 7)
